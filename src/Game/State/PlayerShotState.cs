@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using SharpDX;
+
+using QuickEscaper2.Game.GUI;
+using QuickEscaper2.Game.Resource;
+
+namespace QuickEscaper2.Game.State {
+	internal sealed class PlayerShotState : IMapObjectState {
+		public PlayerShotState(PlayerState player) {
+			this.Direction = player.Direction;
+			this.Point     = player.Point;
+		}
+
+		public static readonly List<PlayerShotState> List = new List<PlayerShotState>();
+		
+		public BitmapResource Sprite    { get { return BitmapResource.PlayerShot; } }
+		public Direction      Direction { get; set; }
+		public Size2F         Size      { get { return this.GetSize(); } }
+		public RectangleF     BodyRect  { get { return this.GetBodyRect(); } }
+		public Vector2        Point     { get; set; }
+		public float          X         { get { return Point.X; } set { Point = new Vector2(value, Point.Y); } }
+		public float          Y         { get { return Point.Y; } set { Point = new Vector2(Point.X, value); } }
+		public float          Width     { get { return Size.Width;  } }
+		public float          Height    { get { return Size.Height; } }
+
+		public void Updata() {
+			float PositionX_0 = -Size.Width;
+			const float PositionX_1 = 400;
+			var px = Point.X;
+
+			px += 6 * Direction.GetDirectionInt();
+
+			Point = new Vector2(px, Point.Y);
+
+
+			if(Point.X < PositionX_0) {
+				List.Remove(this);
+				return;
+			}
+			if(PositionX_1 < Point.X) {
+				List.Remove(this);
+				return;
+			}
+		}
+		public void Render(DisplayRenderer dr, float offsetX, float offsetY) {
+			dr.DrawImage(Sprite, Direction, Point.X + offsetX, Point.Y + offsetY);
+		}
+	}
+}

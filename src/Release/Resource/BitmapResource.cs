@@ -1,0 +1,7 @@
+namespace QuickEscaper2.Game.Resource
+{
+	internal static class BitmapResourceEx
+	{
+		public static BitmapResourceAttribute GetAtt(this BitmapResource e) { return BitmapResourceAttribute.GetAtt(e); }
+	}
+}
