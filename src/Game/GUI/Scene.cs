@@ -2,10 +2,8 @@ using System.Collections.Generic;
 
 using System.Windows.Forms;
 
-using QuickEscaper2.Game.Graphics;
 using QuickEscaper2.Game.Input;
 using QuickEscaper2.Game.Resource;
-using QuickEscaper2.Game.Score;
 using System;
 using QuickEscaper2.Game.State;
 using SharpDX;

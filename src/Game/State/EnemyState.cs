@@ -40,7 +40,7 @@ namespace QuickEscaper2.Game.State {
 			Actor     = att.EnemyCreator.Create();
 			Direction = direction;
 			Weapon    = new WeaponState(this, null, BitmapResource.Item0);
-			this.SetPoint(offsetX, att.StartOffsetY);
+			this.SetPoint(offsetX, att.StartOffsetY, Direction);
 		}
 
 		public EnemyState(EnemyType enemyType, float offsetX) {
@@ -51,7 +51,7 @@ namespace QuickEscaper2.Game.State {
 			Actor     = att.EnemyCreator.Create();
 			Direction = MathHelper.GetDirectionRandom();
 			Weapon    = new WeaponState(this, null, BitmapResource.Item0);
-			this.SetPoint(offsetX, att.StartOffsetY);
+			this.SetPoint(offsetX, att.StartOffsetY, Direction);
 		}
 
 		public void Updata(KeyboardEvent e) {
@@ -131,7 +131,7 @@ namespace QuickEscaper2.Game.State {
 		public readonly int     Score;
 		public readonly float   StartOffsetY;
 
-		public EnemyTypeAttribute(System.Type enemyActionType, int maxHp, int score, float startOffsetY) {
+		public EnemyTypeAttribute(System.Type enemyActionType, int maxHp, int score, float startOffsetY = 0) {
 			this.MaxHp         = maxHp;
 			this.Score         = score;
 			this.StartOffsetY  = startOffsetY;

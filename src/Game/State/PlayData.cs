@@ -4,7 +4,6 @@ using System.IO;
 
 using QuickEscaper2.Game.GUI;
 using QuickEscaper2.Game.Resource;
-using QuickEscaper2.Game.Score;
 
 using SharpDX;
 
