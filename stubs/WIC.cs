@@ -17,13 +17,12 @@ namespace SharpDX.WIC
 		public static readonly System.Drawing.Imaging.PixelFormat Format32bppPBGRA = System.Drawing.Imaging.PixelFormat.Format32bppPArgb;
 	}
 
-	public sealed class BitmapFrameDecode : IDisposable
+	/// <summary>A frame of its decoder's image, valid while the decoder is.</summary>
+	public sealed class BitmapFrameDecode
 	{
 		internal BitmapFrameDecode(System.Drawing.Bitmap image) { Image = image; }
 
 		internal System.Drawing.Bitmap Image { get; private set; }
-
-		public void Dispose() { Image.Dispose(); }
 	}
 
 	public sealed class BitmapDecoder : IDisposable
@@ -42,7 +41,7 @@ namespace SharpDX.WIC
 		public BitmapFrameDecode GetFrame(int index)
 		{
 			if (index != 0) { throw new ArgumentOutOfRangeException("index"); }
-			return new BitmapFrameDecode(new System.Drawing.Bitmap(image));
+			return new BitmapFrameDecode(image);
 		}
 
 		public void Dispose() { image.Dispose(); }

@@ -50,7 +50,6 @@ namespace QuickEscaper2.Tests
 			var p = Start(0);
 			var front = Put(EnemyType.SieldMan, Direction.Left, 40);
 			Frame(Key.X);
-
 			Assert.Contains(front, EnemyState.List);
 
 			EnemyState.List.Clear();

@@ -12,7 +12,7 @@ using QuickEscaper2.Game.State;
 namespace QuickEscaper2.Tests
 {
 	/// <summary>Runs the game in a temporary working folder and presses keys as Display.Updata reads them.</summary>
-	public abstract class GameTest : IDisposable
+	public abstract class GameTest
 	{
 		static GameTest()
 		{
@@ -35,17 +35,12 @@ namespace QuickEscaper2.Tests
 			Press();
 		}
 
-		public void Dispose()
-		{
-			Release();
-		}
-
 		internal static Display Display { get { return Display.Instance; } }
 
 		/// <summary>Holds these keys (and no others) and reads them, as Display.Updata does.</summary>
 		internal static KeyboardEvent Press(params Key[] keys)
 		{
-			Release();
+			foreach (var key in EnumHelper<Key>.GetValues()) { Keyboard.SetKey(key, false); }
 			foreach (var key in keys) { Keyboard.SetKey(key, true); }
 			KeyboardEvent.Instance.Updata();
 			return KeyboardEvent.Instance;
@@ -68,11 +63,6 @@ namespace QuickEscaper2.Tests
 		protected static void Frames(int count, params Key[] keys)
 		{
 			for (int i = 0; i < count; i++) { Frame(keys); }
-		}
-
-		private static void Release()
-		{
-			foreach (var key in EnumHelper<Key>.GetValues()) { Keyboard.SetKey(key, false); }
 		}
 	}
 }
