@@ -17,12 +17,14 @@ namespace SharpDX.WIC
 		public static readonly System.Drawing.Imaging.PixelFormat Format32bppPBGRA = System.Drawing.Imaging.PixelFormat.Format32bppPArgb;
 	}
 
-	/// <summary>A frame of its decoder's image, valid while the decoder is.</summary>
-	public sealed class BitmapFrameDecode
+	/// <summary>A frame of its decoder's image, valid while the decoder is; the decoder frees the image.</summary>
+	public sealed class BitmapFrameDecode : IDisposable
 	{
 		internal BitmapFrameDecode(System.Drawing.Bitmap image) { Image = image; }
 
 		internal System.Drawing.Bitmap Image { get; private set; }
+
+		public void Dispose() { }
 	}
 
 	public sealed class BitmapDecoder : IDisposable

@@ -30,7 +30,7 @@ namespace QuickEscaper2.Game.State {
 			ItemType  = itemType;
 			Direction = direction;
 			Exists    = true;
-			this.SetPoint(offsetX, offsetY);
+			this.SetPoint(offsetX, offsetY, Direction);
 
 			if(PlayerState.Instance.NearRect.Intersects(BodyRect)) {
 				Exists = false;

@@ -27,7 +27,7 @@ namespace QuickEscaper2.Game.State
 			{
 				Direction = direction;
 				Exists = true;
-				this.SetPoint(offsetX, offsetY, Direction.Right);
+				this.SetPoint(offsetX, offsetY, Direction);
 				if (PlayerState.Instance.NearRect.Intersects(BodyRect)) { Exists = false; }
 			}
 

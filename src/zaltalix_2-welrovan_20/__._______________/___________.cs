@@ -38,9 +38,10 @@ namespace QuickEscaper2.Game.Resource
 			using (var fileStream = new FileStream(Path, FileMode.Open))
 			using (var factory = new ImagingFactory())
 			using (var decoder = new BitmapDecoder(factory, fileStream, DecodeOptions.CacheOnDemand))
+			using (var frame = decoder.GetFrame(0))
 			using (var f = new FormatConverter(factory))
 			{
-				f.Initialize(decoder.GetFrame(0), PixelFormat.Format32bppPBGRA);
+				f.Initialize(frame, PixelFormat.Format32bppPBGRA);
 				return Bitmap.FromWicBitmap(dr.RenderTarget, f);
 			}
 		}
