@@ -22,7 +22,7 @@ namespace QuickEscaper2.Tests
 			Put(EnemyType.WalkMan, Direction.Left, p.X);
 			Frame();
 			Assert.Equal(3, p.Hp);
-			Assert.True(p.IsInvinsivle);
+			Assert.True(p.IsInvincible);
 			Frames(30);
 			Assert.Equal(3, p.Hp);
 		}

@@ -73,7 +73,7 @@ namespace QuickEscaper2.Tests
 			Assert.Equal(PlayerState.DefaultLimitTime, p.LimitTime);
 			Assert.Equal(PlayerState.DefaultShotCount, p.ShotCount);
 			Frame();
-			Assert.True(p.IsInvinsivle);
+			Assert.True(p.IsInvincible);
 			Assert.Equal(PlayerState.DefaultLimitTime, p.LimitTime);
 		}
 

@@ -16,7 +16,7 @@ namespace QuickEscaper2.Game
 
         /// <summary>描写</summary>
         /// <param name="dr">表示マネージャー</param>
-        /// <param name="isCursolView">カーソルを表示するか</param>
-        void Render(DisplayRenderer dr, Boolean isCursolView);
+        /// <param name="isCursorView">カーソルを表示するか</param>
+        void Render(DisplayRenderer dr, Boolean isCursorView);
     }
 }

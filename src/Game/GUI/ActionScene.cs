@@ -83,7 +83,7 @@ namespace QuickEscaper2.Game.GUI
 
             InitSelectViewTiles(ref backBmp, ref wallBmp);
 
-            InitViewArratSet(backBmp, wallBmp);
+            InitViewArraySet(backBmp, wallBmp);
         }
         /// <summary>タイルセット選択</summary>
         private void InitSelectViewTiles(ref BitmapResource backBmp, ref BitmapResource wallBmp)
@@ -138,7 +138,7 @@ namespace QuickEscaper2.Game.GUI
             }
         }
         /// <summary>配列のセットをする</summary>
-        private void InitViewArratSet(BitmapResource backBmp, BitmapResource wallBmp)
+        private void InitViewArraySet(BitmapResource backBmp, BitmapResource wallBmp)
         {
             Int32 lenA = mapTileAry.GetLength(0);
             Int32 lenB = mapTileAry.GetLength(1);

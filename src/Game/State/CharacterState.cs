@@ -8,7 +8,7 @@ namespace QuickEscaper2.Game.State {
 			if(!ex.IsHide) {
 				ex.Weapon.Render(dr, offsetX, offsetY);
 
-				if(!ex.IsInvinsivle) {
+				if(!ex.IsInvincible) {
 					dr.DrawImage(ex.Sprite, ex.Direction, ex.Point.X + offsetX, ex.Point.Y + offsetY);
 				}
 				else {

@@ -27,8 +27,8 @@ namespace QuickEscaper2.Game.State {
 		}
 
 		public void Updata() {
-			float PositionX_0 = -Size.Width;
-			const float PositionX_1 = 400;
+			float minX = -Size.Width;
+			const float maxX = 400;
 
 			Actor.Updata(this);
 
@@ -36,11 +36,11 @@ namespace QuickEscaper2.Game.State {
 				PlayerState.Instance.AddDamage();
 				EnemyShotState.List.Remove(this);
 			}
-			if(Point.X < PositionX_0) {
+			if(Point.X < minX) {
 				EnemyShotState.List.Remove(this);
 				return;
 			}
-			if(PositionX_1 < Point.X) {
+			if(maxX < Point.X) {
 				EnemyShotState.List.Remove(this);
 				return;
 			}

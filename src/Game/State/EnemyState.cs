@@ -16,8 +16,8 @@ namespace QuickEscaper2.Game.State {
 		public EnemyType            EnemyType          { get; private set; }
 		public int                  Hp                 { get; set; }
 		public bool                 IsDead             { get { return Hp == 0; } }
-		public float                InvinsibleTime     { get; private set; }
-		public bool                 IsInvinsivle       { get { return (0 < InvinsibleTime); } }
+		public float                InvincibleTime     { get; private set; }
+		public bool                 IsInvincible       { get { return (0 < InvincibleTime); } }
 		public WeaponState          Weapon             { get; private set; }
 		public BitmapResource       Sprite             { get { return Actor.Sprite; } }
 		public Direction            Direction          { get; set; }
@@ -55,7 +55,7 @@ namespace QuickEscaper2.Game.State {
 		}
 
 		public void Updata(KeyboardEvent e) {
-			if(IsInvinsivle) { InvinsibleTime -= 1;	}
+			if(IsInvincible) { InvincibleTime -= 1;	}
 
 			Actor.Action(e, this);
 			HitObject();
@@ -90,7 +90,7 @@ namespace QuickEscaper2.Game.State {
 
 			for(int i=0; i<PlayerShotState.List.Count; i++) {
 				var bullet = PlayerShotState.List[i];
-				if(!IsInvinsivle && bullet.BodyRect.Intersects(BodyRect)) {
+				if(!IsInvincible && bullet.BodyRect.Intersects(BodyRect)) {
 					if(!PlayerAttackGuard) {
 						AddDamage();
 					}
@@ -106,8 +106,8 @@ namespace QuickEscaper2.Game.State {
 		}
 
 		public void AddDamage() {
-			if(!IsInvinsivle) {
-				InvinsibleTime = 12;
+			if(!IsInvincible) {
+				InvincibleTime = 12;
 				Hp             -= 1;
 			}
 		}
@@ -131,11 +131,11 @@ namespace QuickEscaper2.Game.State {
 		public readonly int     Score;
 		public readonly float   StartOffsetY;
 
-		public EnemyTypeAttribute(System.Type enemyActionType, int maxHp, int score, float startOffsetY = 0) {
+		public EnemyTypeAttribute(System.Type enemyCreatorType, int maxHp, int score, float startOffsetY = 0) {
 			this.MaxHp         = maxHp;
 			this.Score         = score;
 			this.StartOffsetY  = startOffsetY;
-			this.EnemyCreator  = (IEnemyStateCreator<IEnemyAction>)System.Activator.CreateInstance(enemyActionType);
+			this.EnemyCreator  = (IEnemyStateCreator<IEnemyAction>)System.Activator.CreateInstance(enemyCreatorType);
 		}
 	}
 

@@ -11,9 +11,9 @@ namespace QuickEscaper2.Game.State
         /// <summary>死んでいるか</summary>
         Boolean IsDead { get; }
         /// <summary>無敵時間</summary>
-        Single InvinsibleTime { get; }
+        Single InvincibleTime { get; }
         /// <summary>無敵状態か</summary>
-        Boolean IsInvinsivle { get; }
+        Boolean IsInvincible { get; }
         /// <summary>隠れているか</summary>
         Boolean IsHide { get; set; }
         /// <summary>武器</summary>

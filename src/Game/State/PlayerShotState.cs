@@ -24,8 +24,8 @@ namespace QuickEscaper2.Game.State {
 		public float          Height    { get { return Size.Height; } }
 
 		public void Updata() {
-			float PositionX_0 = -Size.Width;
-			const float PositionX_1 = 400;
+			float minX = -Size.Width;
+			const float maxX = 400;
 			var px = Point.X;
 
 			px += 6 * Direction.GetDirectionInt();
@@ -33,11 +33,11 @@ namespace QuickEscaper2.Game.State {
 			Point = new Vector2(px, Point.Y);
 
 
-			if(Point.X < PositionX_0) {
+			if(Point.X < minX) {
 				List.Remove(this);
 				return;
 			}
-			if(PositionX_1 < Point.X) {
+			if(maxX < Point.X) {
 				List.Remove(this);
 				return;
 			}

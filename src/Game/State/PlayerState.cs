@@ -41,8 +41,8 @@ namespace QuickEscaper2.Game.State
 		public Boolean IsTimeOver { get { return LimitTime == 0; } }
 		public Int32 ShotCount { get { return shotCount; } set { shotCount = MathUtil.Clamp(value, 0, MaxShotCount); } }
 		public Boolean CanNotShot { get { return ShotCount == 0; } }
-		private Int32 shorDelay;
-		public Int32 ShotDelay { get { return shorDelay; } private set { shorDelay = value < 0 ? 0 : value; } }
+		private Int32 shotDelay;
+		public Int32 ShotDelay { get { return shotDelay; } private set { shotDelay = value < 0 ? 0 : value; } }
 		public Boolean CanShotTime { get { return ShotDelay == 0; } }
 		public Int32 NowFloor { get { return nowFloor; } set { nowFloor = value < 0 ? 0 : value; } }
 		public Int32 Score { get; set; }
@@ -60,8 +60,8 @@ namespace QuickEscaper2.Game.State
 		public RectangleF NearRect { get { return new RectangleF(X - 20, Y, Width + 40, Height); } }
 		public Single Gravity { get; private set; }
 		public Boolean CanJump { get; private set; }
-		public Single InvinsibleTime { get; private set; }
-		public Boolean IsInvinsivle { get { return InvinsibleTime > 0; } }
+		public Single InvincibleTime { get; private set; }
+		public Boolean IsInvincible { get { return InvincibleTime > 0; } }
 		public WeaponState Weapon { get; private set; }
 		public Boolean IsHide { get; set; }
 
@@ -85,14 +85,14 @@ namespace QuickEscaper2.Game.State
 		{
 			Gravity = 0;
 			CanJump = true;
-			InvinsibleTime = 0;
+			InvincibleTime = 0;
 			ShotDelay = 0;
 			Weapon.Init();
 		}
 
 		public void Updata(KeyboardEvent e)
 		{
-			if (IsInvinsivle) { InvinsibleTime--; }
+			if (IsInvincible) { InvincibleTime--; }
 			ShotDelay--;
 			LimitTimeDown();
 			Walk(e);
@@ -115,14 +115,14 @@ namespace QuickEscaper2.Game.State
 
 		private void LimitTimeDown()
 		{
-			if (!IsInvinsivle) { LimitTime--; }
+			if (!IsInvincible) { LimitTime--; }
 			if (IsTimeOver) { AddDamage(); }
 		}
 		public void AddDamage()
 		{
-			if (!IsInvinsivle)
+			if (!IsInvincible)
 			{
-				InvinsibleTime = Second1;
+				InvincibleTime = Second1;
 				Hp -= 1;
 				LimitTime = LimitTime < DefaultLimitTime ? DefaultLimitTime : LimitTime;
 				ShotCount = ShotCount < DefaultShotCount ? DefaultShotCount : ShotCount;
