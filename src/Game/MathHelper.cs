@@ -25,7 +25,7 @@ namespace QuickEscaper2.Game
 		public static float GetRotation(float targetX, float targetY, float myX, float myY)
 		{
 			var radian = (float)Math.Atan2(targetY - myY, targetX - myX);
-			var degree = radian * 180 / 3.1415927f;
+			var degree = radian * 180 / MathUtil.Pi;
 			return degree;
 		}
 
@@ -34,8 +34,8 @@ namespace QuickEscaper2.Game
 		/// </summary>
 		public static void GetMove(float rotation, float speed, ref float moveX, ref float moveY)
 		{
-			moveX = (float)Math.Cos(rotation * 0.017453292519943295) * speed;
-			moveY = (float)Math.Sin(rotation * 0.017453292519943295) * speed;
+			moveX = (float)Math.Cos(rotation * (Math.PI / 180)) * speed;
+			moveY = (float)Math.Sin(rotation * (Math.PI / 180)) * speed;
 		}
 	}
 }

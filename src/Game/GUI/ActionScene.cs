@@ -246,9 +246,7 @@ namespace QuickEscaper2.Game.GUI
         /// <param name="dr">表示マネージャー</param>
         private void RenderLife(DisplayRenderer dr)
         {
-            const int max = 7;
-
-            for (int i = 0; i < max; i++)
+            for (int i = 0; i < State.PlayerState.MaxHp; i++)
             {
                 var bmp = BitmapResource.DamageLife;
                 int x = 20 + i * 24;

@@ -26,7 +26,7 @@ namespace QuickEscaper2.Game.GUI
 		private void InitDx2D(IntPtr hwnd)
 		{
 			Dx2DFactory = new DX2D1.Factory();
-			RenderTarget = new WindowRenderTarget(Dx2DFactory, new RenderTargetProperties(), new HwndRenderTargetProperties() { Hwnd = hwnd, PixelSize = new SharpDX.Size2(440, 340), });
+			RenderTarget = new WindowRenderTarget(Dx2DFactory, new RenderTargetProperties(), new HwndRenderTargetProperties() { Hwnd = hwnd, PixelSize = new SharpDX.Size2(Program.DefaultWidth, Program.DefaultHeight), });
 			ColorBrush = new SolidColorBrush(RenderTarget, SharpDX.Color.Black);
 			RenderTarget.AntialiasMode = AntialiasMode.Aliased;
 			RenderTarget.TextAntialiasMode = TextAntialiasMode.Aliased;

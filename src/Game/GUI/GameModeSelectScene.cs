@@ -10,32 +10,32 @@ namespace QuickEscaper2.Game.GUI {
 
 		public GameModeSelectScene() {
 			menuList.List.Add(new Menu("はじめてモード", 80, 100, () => {
-				PlayData.Reset(menuList.NowSelectMenu.Text,   0);
+				PlayData.Reset(menuList.NowSelectMenu.Text, PlayData.BeginnerModeStartFloor);
 				Display.Scene = new ActionScene();
 			}));
 			menuList.List.Add(new Menu("かんたんモード", 80, 140, () => {
-				PlayData.Reset(menuList.NowSelectMenu.Text,   5);
+				PlayData.Reset(menuList.NowSelectMenu.Text, PlayData.EasyModeStartFloor);
 				Display.Scene = new ActionScene();
 			}));
 			menuList.List.Add(new Menu("ふつうモード", 80, 180, () => {
-				PlayData.Reset(menuList.NowSelectMenu.Text, 100);
+				PlayData.Reset(menuList.NowSelectMenu.Text, PlayData.MediumModeStartFloor);
 				Display.Scene = new ActionScene();
 			}));
 			menuList.List.Add(new Menu("むずかしいモード", 80, 220, () => {
-				PlayData.Reset(menuList.NowSelectMenu.Text, 200);
+				PlayData.Reset(menuList.NowSelectMenu.Text, PlayData.HardModeStartFloor);
 				Display.Scene = new ActionScene();
 			}));
 
 			if(PlayData.IsRunVeryHardMode) {
 				menuList.List.Add(new Menu("超むずモード", 80, 260, () => {
-					PlayData.Reset(menuList.NowSelectMenu.Text, 350);
+					PlayData.Reset(menuList.NowSelectMenu.Text, PlayData.VeryHardModeStartFloor);
 					Display.Scene = new ActionScene();
 				}));
 			}
 
 			if(PlayData.IsRunLastMode) {
 				menuList.List.Add(new Menu("むりだよモード", 250, 100, () => {
-					PlayData.Reset(menuList.NowSelectMenu.Text, 550);
+					PlayData.Reset(menuList.NowSelectMenu.Text, PlayData.LastModeStartFloor);
 					Display.Scene = new ActionScene();
 				}));
 				menuList.List.Add(new Menu("むりだよモード+1", 250, 140, () => {

@@ -28,7 +28,7 @@ namespace QuickEscaper2.Game.State {
 
 		public void Updata() {
 			float minX = -Size.Width;
-			const float maxX = 400;
+			const float maxX = Program.MapWidth;
 
 			Actor.Updata(this);
 

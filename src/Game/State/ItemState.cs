@@ -44,18 +44,17 @@ namespace QuickEscaper2.Game.State {
 				Exists = false;
 				switch(ItemType) {
 					case ItemType.LifeHeel:
-						if(pState.Hp == 7) { pState.Score += 50; }
+						if(pState.Hp == PlayerState.MaxHp) { pState.Score += 50; }
 						pState.Hp           += 1;
 						break;
 
 					case ItemType.TimeHeel:
-						const float HeelTime = 180;
-						PlayerState.Instance.LimitTime += HeelTime;
-						if(PlayerState.Instance.LimitTime >= 600) { pState.Score += 50; }
+						PlayerState.Instance.LimitTime += PlayerState.HeelLimitTime;
+						if(PlayerState.Instance.LimitTime >= PlayerState.MaxLimitTime) { pState.Score += 50; }
 						break;
 
 					case ItemType.ShotCountHeel:
-						if(pState.ShotCount == 20) { pState.Score += 50; }
+						if(pState.ShotCount == PlayerState.MaxShotCount) { pState.Score += 50; }
 						pState.ShotCount    += 10;
 						break;
 

@@ -14,7 +14,7 @@ namespace QuickEscaper2.Game.State {
 			return new RectangleF(ex.Point.X, ex.Point.Y, sizeX, sizeY);
 		}
 		public static void SetPoint(this IMapObjectState ex, float offsetX, float offsetY = 0, Direction direction = Direction.Right) {
-			float posY = 220 - ex.Height - offsetY;
+			float posY = Program.MapBottomLine - ex.Height - offsetY;
 			ex.Point     = new Vector2(offsetX, posY);
 			ex.Direction = direction;
 		}

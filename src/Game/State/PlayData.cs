@@ -226,7 +226,7 @@ namespace QuickEscaper2.Game.State
             var k = DoorState.Instance.Key;
             var i = ItemState.Instance;
 
-            if (nowFloor == 5)
+            if (nowFloor == EasyModeStartFloor)
             {
                 //プレイヤーは左端
                 p.SetPoint(MathHelper.GetMapObjectStartX(p), 0, Direction.Right);
@@ -528,7 +528,7 @@ namespace QuickEscaper2.Game.State
                 //キィは左
                 k.Set(Direction.Left, MathHelper.GetMapObjectStartX(k), 0);
             }
-            else if (nowFloor < 600 + 50)
+            else if (nowFloor < 650)
             {
                 //プレイヤーは左端
                 p.SetPoint(MathHelper.GetMapObjectStartX(p), 0, Direction.Right);
@@ -555,7 +555,7 @@ namespace QuickEscaper2.Game.State
                 //キィもランダム
                 k.Set(MathHelper.GetDirectionRandom(), MathHelper.GetMapObjectStartX(k), 0);
             }
-            else if (nowFloor < 700 + 50)
+            else if (nowFloor < 750)
             {
                 //プレイヤーは左端
                 p.SetPoint(MathHelper.GetMapObjectStartX(p), 0, Direction.Right);
@@ -590,7 +590,7 @@ namespace QuickEscaper2.Game.State
                 //キィもランダム
                 k.Set(MathHelper.GetDirectionRandom(), MathHelper.GetMapObjectStartX(k), 0);
             }
-            else if (nowFloor < 800 + 50)
+            else if (nowFloor < 850)
             {
                 //プレイヤーは左端
                 p.SetPoint(MathHelper.GetMapObjectStartX(p), 0, Direction.Right);

@@ -25,7 +25,7 @@ namespace QuickEscaper2.Game.State {
 
 		public void Updata() {
 			float minX = -Size.Width;
-			const float maxX = 400;
+			const float maxX = Program.MapWidth;
 			var px = Point.X;
 
 			px += 6 * Direction.GetDirectionInt();

@@ -141,7 +141,7 @@ namespace QuickEscaper2.Game.State
 				x += 3;
 				Direction = Direction.Right;
 			}
-			x = MathUtil.Clamp(x, 0, 400 - Size.Width);
+			x = MathUtil.Clamp(x, 0, Program.MapWidth - Size.Width);
 			Point = new Vector2(x, Point.Y);
 		}
 
@@ -149,7 +149,7 @@ namespace QuickEscaper2.Game.State
 		private void Jump(KeyboardEvent e)
 		{
 			Single y = Point.Y;
-			Single ry = 220 - Size.Height;
+			Single ry = Program.MapBottomLine - Size.Height;
 			Gravity += 1;
 			Gravity = Gravity > 12 ? 12 : Gravity;
 			y += Gravity;
