@@ -59,9 +59,7 @@ namespace QuickEscaper2.Game.GUI
             /// <param name="dr">表示マネージャー</param>
             public void Render(DisplayRenderer dr, Single offsetX, Single offsetY)
             {
-                var dir = GUI.Direction.Right;
-
-                dr.DrawImage(Resource, dir, X, Y);
+                dr.DrawImage(Resource, Direction.Right, X, Y);
             }
         }
 
@@ -266,7 +264,7 @@ namespace QuickEscaper2.Game.GUI
             int maxW = 180;
 
             dr.DrawImage(BitmapResource.Item1, Direction.Right, 20f, 12f);
-            dr.FillRectangle(Color.Aqua, 50f, 12f, maxW * (Single)state.LimitTimePercent, 20f);
+            dr.FillRectangle(Color.Aqua, 50f, 12f, maxW * state.LimitTimePercent, 20f);
             dr.DrawRectangle(Color.White, 50f, 12f, maxW, 21f);
         }
         /// <summary>地図欄の描写</summary>

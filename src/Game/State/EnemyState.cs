@@ -141,12 +141,7 @@ namespace QuickEscaper2.Game.State {
 
 	internal sealed class EnemyCreator<T> : IEnemyStateCreator<T> where T : IEnemyAction, new() {
 		public T Create() {
-			if(typeof(System.ValueType).IsAssignableFrom(typeof(T))) {
-				return default(T);
-			}
-			else {
-				return System.Activator.CreateInstance<T>();
-			}
+			return new T();
 		}
 	}
 }

@@ -9,9 +9,7 @@ namespace QuickEscaper2.Game.State {
 			return ex.Sprite.GetAtt().FrameSize;
 		}
 		public static RectangleF GetBodyRect(this IMapObjectState ex) {
-			var sizeX = ex.Size.Width;
-			var sizeY = ex.Size.Height;
-			return new RectangleF(ex.Point.X, ex.Point.Y, sizeX, sizeY);
+			return new RectangleF(ex.Point.X, ex.Point.Y, ex.Size.Width, ex.Size.Height);
 		}
 		public static void SetPoint(this IMapObjectState ex, float offsetX, float offsetY = 0, Direction direction = Direction.Right) {
 			float posY = Program.MapBottomLine - ex.Height - offsetY;

@@ -26,11 +26,7 @@ namespace QuickEscaper2.Game.State {
 		public void Updata() {
 			float minX = -Size.Width;
 			const float maxX = Program.MapWidth;
-			var px = Point.X;
-
-			px += 6 * Direction.GetDirectionInt();
-
-			Point = new Vector2(px, Point.Y);
+			X += 6 * Direction.GetDirectionInt();
 
 
 			if(Point.X < minX) {
